@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+
+namespace Common.Utils
+{
+    public static class FileHelper
+    {
+        public static string GetFileFormatSize(string fileFullPath)
+        {
+            using (FileStream fs = File.Open(fileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                return CountSize(fs.Length);
+            }
+        }
+
+
+        public static String CountSize(Int64 Size)
+        {
+            String m_strSize = "";
+            long FactSize = 0;
+
+            FactSize = Size;
+            if (FactSize < 1024.00)
+                m_strSize = FactSize.ToString("F2") + " B";
+            else if (FactSize >= 1024.00 && FactSize < 1048576)
+                m_strSize = (FactSize / 1024.00).ToString("F2") + " K";
+            else if (FactSize >= 1048576 && FactSize < 1073741824)
+                m_strSize = (FactSize / 1024.00 / 1024.00).ToString("F2") + " M";
+            else if (FactSize >= 1073741824)
+                m_strSize = (FactSize / 1024.00 / 1024.00 / 1024.00).ToString("F2") + " G";
+            return m_strSize;
+        }
+    }
+}
