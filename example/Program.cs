@@ -1,0 +1,19 @@
+using System;
+using System.IO;
+using Common.Models;
+using Common.Utils;
+
+namespace Example
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            foreach (string path in args)
+            {
+                LocalFile file = new LocalFile { FileName = Path.GetFileName(path), LocalPath = path, OriginalSize = FileHelper.GetFileFormatSize(path) };
+                Console.WriteLine(String.Format("{0}: {1}", file.FileName, file.OriginalSize));
+            }
+        }
+    }
+}
