@@ -9,6 +9,8 @@ namespace Example
     {
         public static void Main(string[] args)
         {
+            MachineInfo.MachineCode = MachineCodeHelper.GetMachineCode();
+            Console.WriteLine(String.Format("Machine code: {0}", MachineInfo.MachineCode));
             foreach (string path in args)
             {
                 LocalFile file = new LocalFile { FileName = Path.GetFileName(path), LocalPath = path, OriginalSize = FileHelper.GetFileFormatSize(path) };
