@@ -11,6 +11,11 @@ namespace Example
         {
             MachineInfo.MachineCode = MachineCodeHelper.GetMachineCode();
             Console.WriteLine(String.Format("Machine code: {0}", MachineInfo.MachineCode));
+            WebApi.PostInfoLog("start");
+            MachineInfo.IsReg = WebApi.CheckReg();
+            Console.WriteLine(String.Format("Registered: {0}", MachineInfo.IsReg));
+            Console.WriteLine(String.Format("Price: {0}", WebApi.GetPrice()));
+            Console.WriteLine(String.Format("Trial count: {0}", WebApi.CheckTryNum()));
             foreach (string path in args)
             {
                 LocalFile file = new LocalFile { FileName = Path.GetFileName(path), LocalPath = path, OriginalSize = FileHelper.GetFileFormatSize(path) };

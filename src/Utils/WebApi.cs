@@ -7,14 +7,14 @@ namespace Common.Utils
 {
     public class WebApi
     {
-        private static readonly string ServerIp = "http://www.vendor-site.example/";
+        private static readonly string ServerIp = Environment.GetEnvironmentVariable("SERVER_IP") ?? "http://www.vendor-site.example/";
 
         public static void PostInfoLog(string func, int productCode = 1, int version = 891)
         {
             using (WebClient webClient = new WebClient())
             {
                 Uri uri = new Uri(string.Format("{0}VideoConverterStatusApi.asp?OSVersion={1}&productCode={2}&Version={3}&isReg={4}&mCode={5}&func={6}", ServerIp, OsInfo.GetOSystem(), productCode, version, MachineInfo.IsReg, MachineInfo.MachineCode, Uri.EscapeDataString(func ?? "")), UriKind.Absolute);
-                webClient.OpenReadAsync(uri);
+                webClient.DownloadDataAsync(uri);
             }
         }
 
@@ -23,7 +23,7 @@ namespace Common.Utils
             using (WebClient webClient = new WebClient())
             {
                 Uri uri = new Uri(string.Format("{0}VideoConverterStatusApi.asp?OSVersion={1}&productCode={2}&Version={3}&isReg={4}&mCode={5}&func={6}&error={7}", ServerIp, OsInfo.GetOSystem(), productCode, version, MachineInfo.IsReg, MachineInfo.MachineCode, Uri.EscapeDataString(func ?? ""), Uri.EscapeDataString(error ?? "")), UriKind.Absolute);
-                webClient.OpenReadAsync(uri);
+                webClient.DownloadDataAsync(uri);
             }
         }
 
