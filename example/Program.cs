@@ -21,6 +21,7 @@ namespace Example
                 LocalFile file = new LocalFile { FileName = Path.GetFileName(path), LocalPath = path, OriginalSize = FileHelper.GetFileFormatSize(path) };
                 Console.WriteLine(String.Format("{0}: {1}", file.FileName, file.OriginalSize));
             }
+            LinkHanders.StartQQTalk();
         }
     }
 }
