@@ -17,17 +17,14 @@ namespace Common.Utils
         public static String CountSize(Int64 Size)
         {
             String m_strSize = "";
-            long FactSize = 0;
-
-            FactSize = Size;
-            if (FactSize < 1024.00)
-                m_strSize = FactSize.ToString("F2") + " B";
-            else if (FactSize >= 1024.00 && FactSize < 1048576)
-                m_strSize = (FactSize / 1024.00).ToString("F2") + " K";
-            else if (FactSize >= 1048576 && FactSize < 1073741824)
-                m_strSize = (FactSize / 1024.00 / 1024.00).ToString("F2") + " M";
-            else if (FactSize >= 1073741824)
-                m_strSize = (FactSize / 1024.00 / 1024.00 / 1024.00).ToString("F2") + " G";
+            if (Size < 1024.00)
+                m_strSize = Size.ToString("F2") + " B";
+            else if (Size >= 1024.00 && Size < 1048576)
+                m_strSize = (Size / 1024.00).ToString("F2") + " K";
+            else if (Size >= 1048576 && Size < 1073741824)
+                m_strSize = (Size / 1024.00 / 1024.00).ToString("F2") + " M";
+            else if (Size >= 1073741824)
+                m_strSize = (Size / 1024.00 / 1024.00 / 1024.00).ToString("F2") + " G";
             return m_strSize;
         }
     }
