@@ -25,7 +25,7 @@ namespace Common.Utils
                     managementObject.Dispose();
                 }
             }
-            return cpuInfo.ToString();
+            return cpuInfo;
         }
 
         //获取硬盘ID 
